@@ -110,7 +110,7 @@ public static class StoreScenes
 
 		// The rate dialog is up when the store opens; while it is, the VK button's collider is off.
 		GameObject rateObject = SceneKit.Obj("RateDialog", null, 0, -0.5f, 0, false);
-		SceneKit.Label("RateText", rateObject, 1, 0, "Rate High Bunny?");
+		SceneKit.Label("RateText", rateObject, 1, 0, "Rate the game?");
 		RateDialog rate = rateObject.AddComponent<RateDialog>();
 		rate.rateButton = SceneKit.Button("RateButton", rateObject, -1.5f, 0, 0.8f, 0.8f);
 		rate.cancelButton = SceneKit.Button("CancelButton", rateObject, -0.5f, 0, 0.8f, 0.8f);
