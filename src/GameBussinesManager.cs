@@ -75,12 +75,6 @@ public class GameBussinesManager {
 		for (int i = 0; i < levelList.levels_head.Count; i++) {
 			storeItems.Add(new StoreItem(i));
 		}
-
-		// The first skin of each kind is owned from the start; ownership is kept under the skin's
-		// name, as DialogBuySkin saves it.
-		PlayerPrefsX.SetBool(clothesList.clothing_head[0].name, true);
-		PlayerPrefsX.SetBool(clothesList.clothing_body[0].name, true);
-		PlayerPrefsX.SetBool(clothesList.clothing_bag[0].name, true);
 	}
 
 	private static string LoadText(string path) {
@@ -116,26 +110,14 @@ public class GameBussinesManager {
 		PlayerPrefs.SetInt(STARS_KEY, stars);
 	}
 
-	public int GetHeadItemLevel() {
-		return headItemLevel;
-	}
-
 	public void SetHeadItemLevel(int level) {
 		headItemLevel = level;
 		PlayerPrefs.SetInt(CURRENT_HEAD_KEY, level);
 	}
 
-	public int GetBodyItemLevel() {
-		return bodyItemLevel;
-	}
-
 	public void SetBodyItemLevel(int level) {
 		bodyItemLevel = level;
 		PlayerPrefs.SetInt(CURRENT_BODY_KEY, level);
-	}
-
-	public int GetBagItemLevel() {
-		return bagItemLevel;
 	}
 
 	public void SetBagItemLevel(int level) {
