@@ -185,10 +185,12 @@ public class Host
 		return float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out _);
 	}
 
+	/// <summary>Loads the scene and lets its first frame pass, so that it shows what Start set.</summary>
 	private void Load(string name)
 	{
 		Engine.LoadNow(name);
 		NoteLoad();
+		Step();
 	}
 
 	/// <summary>Prints "Scene: NAME" when a scene was loaded since the last look.</summary>

@@ -68,7 +68,7 @@ public class StoreJobTests
 		Assert.Equal("0", Play.Text("Carrots"));
 		Assert.NotNull(Play.Find("Skin2Worn"));
 		Assert.Null(Play.Find("Skin1Worn"));
-		host.Run("scene GameScene");
+		Engine.LoadNow("GameScene");
 		GameObject head = Play.Find("Head");
 		StateProbe probe = head.AddComponent<StateProbe>();
 		foreach (string state in new[] { "Default", "Red", "Robocop" })
