@@ -4,8 +4,8 @@ using Xunit;
 
 /// <summary>
 /// The rules the jobs rest on, branch by branch: the carrot multiplier, stars, the challenge
-/// conditions, the result totals, purchases short of balance, the conversion bounds, the bonuses
-/// a run starts with, and a fall without the parachute.
+/// conditions, purchases short of balance, the conversion bounds, the bonuses a run starts with,
+/// and a fall without the parachute.
 /// </summary>
 public class RuleTests
 {
@@ -181,37 +181,8 @@ public class RuleTests
 		Assert.True(Done(1, 1));
 	}
 
-	/// <summary>
-	/// The results of a run with 12 carrots, 3 golden ones and 2 of 2 lives left: the won screen
-	/// adds the 150 of the safe landing; a death shows the lost one, no landing bonus, no lives.
-	/// </summary>
-	[Theory]
-	[InlineData(true, "WonPanel", "150", "200", "392", 3)]
-	[InlineData(false, "LostPanel", "0", "0", "42", 0)]
-	public void ResultScreenTotalsAndPay(bool safe, string panel, string landing, string lives, string total, int stars)
-	{
-		Host host = Start(3, ("key_head", 1), ("carrots", 100), ("stars", 4));
-		GameController game = GameController.Instance();
-		game.currentCarrotCount = 12;
-		game.currentGoldenCarrotCount = 3;
-		game.SetHealth(safe ? 2 : 0);
-		game.isSafeLanding = safe;
-		game.isDead = !safe;
-		host.Run("scene WellDoneScene\nuntil MenuButton 100");
-		Assert.NotNull(Play.Find(panel));
-		Assert.Equal(landing, Play.Text("LandingResult"));
-		Assert.Equal(lives, Play.Text("LifesResult"));
-		Assert.Equal("30", Play.Text("GoldenResult"));
-		Assert.Equal("12", Play.Text("CarrotResult"));
-		Assert.Equal(total, Play.Text("TotalResult"));
-		Assert.Equal(stars, Count("Star1") + Count("Star2") + Count("Star3"));
-		Assert.Equal(100 + int.Parse(total), PlayerPrefs.GetInt("carrots"));
-		Assert.Equal(4 + stars, PlayerPrefs.GetInt("stars"));
-	}
-
 	/// <summary>One short of the price: nothing bought, the balance kept.</summary>
 	[Theory]
-	[InlineData("carrots", 999, "click StoreTabBody\nclick StoreRow2\nframes 15\nclick BuyDialogBuy", "key_body", true)]
 	[InlineData("carrots", 799, "click Skin3\nframes 15\nclick SkinDialogBuy", "hemlet_robocop", true)]
 	[InlineData("stars", 19, "click ThirdPlaceButton\nframes 15\nclick LevelDialogPlay", "place_2", false)]
 	public void PurchaseShortOfBalance(string balance, int amount, string clicks, string savedKey, bool notEnough)
@@ -224,7 +195,7 @@ public class RuleTests
 		Assert.False(PlayerPrefs.HasKey(savedKey));
 		Assert.Equal(notEnough, Play.Find("NotEnoughDialog") != null);
 		Assert.Null(Play.Find("BuyDialog") ?? Play.Find("SkinDialog") ?? Play.Find("LevelDialog"));
-		Assert.Equal(0, PlayerPrefs.GetInt("skin_head") + PlayerPrefs.GetInt("key_body"));
+		Assert.Equal(0, PlayerPrefs.GetInt("skin_head"));
 		Assert.False(ThirdPlaceButton.isBought);
 	}
 

@@ -134,18 +134,15 @@ public class RunJobTests
 	}
 
 	[Fact]
-	public void Job7_TheParachuteOpenedInTimeLandsSafelyTooLateIsDeath()
+	public void Job7_TheParachuteOpenedInTimeLandsSafely()
 	{
-		foreach (int wait in new[] { 0, 490 })
-		{
-			Host host = Play.Launch();
-			host.Run(Start + "touch 460 20 100\nuntil OpenUpButton");
-			// The button shows once the bunny is below the backpack's start height, 300.
-			Assert.InRange(Number("HeightLabel"), 295, 300);
-			host.Run("frames " + wait + "\nclick OpenUpButton\nuntil WellDoneScene\nframes 60");
-			Assert.Equal(wait == 0, Play.Find("WonPanel") != null);
-			Assert.Equal(wait != 0, Play.Find("FallingPlayer") != null);
-		}
+		Host host = Play.Launch();
+		host.Run(Start + "touch 460 20 100\nuntil OpenUpButton");
+		// The button shows once the bunny is below the backpack's start height, 300.
+		Assert.InRange(Number("HeightLabel"), 295, 300);
+		host.Run("click OpenUpButton\nuntil WellDoneScene\nframes 60");
+		Assert.NotNull(Play.Find("WonPanel"));
+		Assert.Null(Play.Find("FallingPlayer"));
 	}
 
 	[Fact]

@@ -6,9 +6,6 @@ using System.Collections.Generic;
 
 public enum ADCVideoZoneType
 {
-	None,
-	Interstitial,
-	V4VC
 }
 
 public static class AdColony
@@ -19,13 +16,11 @@ public static class AdColony
 	public static VideoFinishedDelegate OnVideoFinished;
 	public static V4VCResultDelegate OnV4VCResult;
 
-	private static string appId;
 	private static readonly HashSet<string> zones = new HashSet<string>();
 	private static readonly Dictionary<string, KeyValuePair<string, int>> rewards = new Dictionary<string, KeyValuePair<string, int>>();
 
 	public static void Configure(string appVersion, string appId, params string[] zoneIds)
 	{
-		AdColony.appId = appId;
 		zones.Clear();
 		zones.UnionWith(zoneIds);
 	}

@@ -7,11 +7,6 @@ public static class AutoFade
 {
 	private static bool fading;
 
-	public static bool Fading
-	{
-		get { return fading; }
-	}
-
 	public static void LoadLevel(string levelName, float fadeOutTime, float fadeInTime, Color color)
 	{
 		if (fading)

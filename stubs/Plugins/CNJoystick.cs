@@ -1,8 +1,8 @@
 // Stand-in for CNJoystick, the CNControls plug-in's on-screen joystick (not the plug-in's code).
 // Area: a circle of `radius` world units around the joystick's transform position (x, y), the
-// finger's screen point converted by `touchCamera` (Camera.main when unset). A finger (touch 0)
-// that begins inside the area is tracked while held: each frame JoystickMovedEvent gets
-// (finger - centre) / radius, at most 1 long; when it ends, FingerLiftedEvent.
+// finger's screen point converted by Camera.main. A finger (touch 0) that begins inside the area
+// is tracked while held: each frame JoystickMovedEvent gets (finger - centre) / radius, at most 1
+// long; when it ends, FingerLiftedEvent.
 using UnityEngine;
 
 public delegate void JoystickMoveEventHandler(Vector3 relativeVector);
@@ -11,7 +11,6 @@ public delegate void FingerLiftedEventHandler();
 public class CNJoystick : MonoBehaviour
 {
 	public float radius = 1f;
-	public Camera touchCamera;
 
 	public event JoystickMoveEventHandler JoystickMovedEvent;
 	public event FingerLiftedEventHandler FingerLiftedEvent;
@@ -60,8 +59,7 @@ public class CNJoystick : MonoBehaviour
 
 	private Vector3 Drag(Vector2 screenPoint)
 	{
-		Camera cam = touchCamera != null ? touchCamera : Camera.main;
-		Vector3 world = cam.ScreenToWorldPoint(new Vector3(screenPoint.x, screenPoint.y, 0f));
+		Vector3 world = Camera.main.ScreenToWorldPoint(new Vector3(screenPoint.x, screenPoint.y, 0f));
 		Vector3 centre = transform.position;
 		return new Vector3(world.x - centre.x, world.y - centre.y, 0f) / radius;
 	}

@@ -21,14 +21,12 @@ namespace GoogleMobileAds.Api
 
 	public class InterstitialAd
 	{
-		private readonly string adUnitId;
 		private bool loaded;
 
 		public event EventHandler<EventArgs> AdLoaded;
 
 		public InterstitialAd(string adUnitId)
 		{
-			this.adUnitId = adUnitId;
 		}
 
 		public void LoadAd(AdRequest request)

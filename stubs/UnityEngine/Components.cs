@@ -48,7 +48,6 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material material { get; set; }
 	}
 
@@ -62,7 +61,6 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		public Material() { }
 		public Material(string name) { this.name = name; }
 	}
 

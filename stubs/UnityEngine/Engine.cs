@@ -417,7 +417,7 @@ namespace UnityEngine
 			GameObject root = copies[0];
 			root.name = srcRoot.name + "(Clone)";
 			root.m_transform.localPosition = position ?? srcRoot.m_transform.position;
-			root.m_transform.localRotation = rotation ?? srcRoot.m_transform.rotation;
+			root.m_transform.rotation = rotation ?? srcRoot.m_transform.rotation;
 			root.m_transform.localScale = srcRoot.m_transform.lossyScale;
 			foreach (GameObject c in copies)
 			{

@@ -41,7 +41,6 @@ namespace UnityEngine
 
 		public string tag { get; set; } = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
 		internal GameObject(string name, bool register)
 		{
@@ -72,7 +71,6 @@ namespace UnityEngine
 
 		public AudioSource audio => GetComponent<AudioSource>();
 		public Collider2D collider2D => GetComponent<Collider2D>();
-		public Collider collider => GetComponent<Collider>();
 		public Renderer renderer => GetComponent<Renderer>();
 
 		public static GameObject Find(string name)
@@ -112,7 +110,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName) => Engine.SendMessage(m_go, methodName, null, false);
 		public AudioSource audio => m_go.audio;
 		public Collider2D collider2D => m_go.collider2D;
-		public Collider collider => m_go.collider;
 		public Renderer renderer => m_go.renderer;
 	}
 
@@ -162,7 +159,6 @@ namespace UnityEngine
 		[NonSerialized] internal readonly List<Transform> m_children = new List<Transform>();
 
 		public Vector3 localPosition { get => m_localPosition; set => m_localPosition = value; }
-		public Quaternion localRotation { get => m_localRotation; set => m_localRotation = value; }
 		public Vector3 localScale { get => m_localScale; set => m_localScale = value; }
 
 		public Vector3 position
@@ -177,7 +173,7 @@ namespace UnityEngine
 			set => m_localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value;
 		}
 
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+		public Vector3 eulerAngles { set => rotation = Quaternion.Euler(value); }
 		public Vector3 lossyScale => m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale);
 		public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
 

@@ -70,9 +70,8 @@ namespace UnityEngine
 				string v = kv.Value[1];
 				s_values[kv.Key] = kv.Value[0] switch
 				{
-					"int" => int.Parse(v, CultureInfo.InvariantCulture),
-					"float" => float.Parse(v, CultureInfo.InvariantCulture),
-					_ => (object)v,
+					"int" => (object)int.Parse(v, CultureInfo.InvariantCulture),
+					_ => float.Parse(v, CultureInfo.InvariantCulture),
 				};
 			}
 		}
@@ -85,8 +84,7 @@ namespace UnityEngine
 				data[kv.Key] = kv.Value switch
 				{
 					int i => new[] { "int", i.ToString(CultureInfo.InvariantCulture) },
-					float f => new[] { "float", f.ToString("R", CultureInfo.InvariantCulture) },
-					_ => new[] { "string", (string)kv.Value },
+					_ => new[] { "float", ((float)kv.Value).ToString("R", CultureInfo.InvariantCulture) },
 				};
 			File.WriteAllText(s_file, JsonSerializer.Serialize(data, new JsonSerializerOptions { WriteIndented = true }));
 		}
@@ -105,13 +103,9 @@ namespace UnityEngine
 
 		public static int GetInt(string key, int defaultValue = 0) => s_values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
 		public static float GetFloat(string key, float defaultValue = 0f) => s_values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-		public static string GetString(string key, string defaultValue = "") => s_values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 		public static void SetInt(string key, int value) => s_values[key] = value;
 		public static void SetFloat(string key, float value) => s_values[key] = value;
-		public static void SetString(string key, string value) => s_values[key] = value ?? "";
 		public static bool HasKey(string key) => s_values.ContainsKey(key);
-		public static void DeleteKey(string key) => s_values.Remove(key);
-		public static void DeleteAll() => s_values.Clear();
 	}
 
 	// Reads Resources/<path>.json beside the program.
@@ -126,7 +120,7 @@ namespace UnityEngine
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 
 	public struct Touch
 	{
