@@ -38,6 +38,7 @@ public class SkinsScript : MonoBehaviour {
 	void Update () {
 		// The tabs belong to StoreItemsScript; follow them.
 		if (shownType != StoreItemsScript.currentType) {
+			dialogBuySkin.gameObject.SetActive (false);
 			ShowSkins ();
 		}
 

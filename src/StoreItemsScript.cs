@@ -164,6 +164,8 @@ public class StoreItemsScript : MonoBehaviour {
 	{
 		GameController.PlaySound (tab.gameObject);
 		currentType = type;
+		// An open buy dialog shows the old type's item; it would buy the new type's.
+		dialogBuy.SetActive (false);
 		ShowItems ();
 	}
 

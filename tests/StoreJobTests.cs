@@ -50,7 +50,10 @@ public class StoreJobTests
 	{
 		Host host = Play.Launch();
 		PlayerPrefs.SetInt("carrots", 1000);
-		host.Run("click StoreTabBody\nclick StoreRow2\nframes 15\nclick BuyDialogBuy\nframes 15");
+		// A tab switch closes the open helmet dialog; the shirt's row opens its own.
+		host.Run("click StoreRow2\nframes 15\nclick StoreTabBody\nclick StoreRow2\nframes 15");
+		Assert.Equal("Shirt 2 level", Play.Text("BuyDialogTitle"));
+		host.Run("click BuyDialogBuy\nframes 15");
 		Assert.Equal("0", Play.Text("Carrots"));
 		Assert.NotNull(Play.Find("StoreRow2Bought"));
 		Assert.Equal(1, PlayerPrefs.GetInt("key_body"));
@@ -64,7 +67,9 @@ public class StoreJobTests
 	{
 		Host host = Play.Launch();
 		PlayerPrefs.SetInt("carrots", 300);
-		host.Run("click Skin2\nframes 15\nclick SkinDialogBuy\nframes 15");
+		host.Run("click Skin3\nframes 15\nclick StoreTabBody");
+		Assert.Null(Play.Find("SkinDialog"));
+		host.Run("click StoreTabHead\nclick Skin2\nframes 15\nclick SkinDialogBuy\nframes 15");
 		Assert.Equal("0", Play.Text("Carrots"));
 		Assert.NotNull(Play.Find("Skin2Worn"));
 		Assert.Null(Play.Find("Skin1Worn"));
