@@ -159,6 +159,10 @@ public static class GameScenes
 		collapseScript.mainObj = bunny;
 		AnimationEvents.OnEnable(collapse, 1f, "Dead");
 
+		if (tutorial)
+		{
+			bunny.AddComponent<TutorialPlayerControll>();
+		}
 		PlayerControll player = bunny.AddComponent<PlayerControll>();
 		player.joystick = joystick;
 		player.label = points;

@@ -223,9 +223,14 @@ public class Host
 		}
 	}
 
+	/// <summary>
+	/// Lets frames pass until name is reached; when a scene load reached it, that scene's first
+	/// frame passes too, as after scene.
+	/// </summary>
 	private void Until(string name, int max)
 	{
 		int n = 0;
+		int loads = lastLoads;
 		while (!Reached(name))
 		{
 			if (n == max)
@@ -233,6 +238,15 @@ public class Host
 				Console.WriteLine("until " + name + ": not reached in " + max + " frames");
 				return;
 			}
+			n++;
+			loads = lastLoads;
+			if (!Step())
+			{
+				return;
+			}
+		}
+		if (loads != lastLoads)
+		{
 			n++;
 			if (!Step())
 			{
@@ -314,7 +328,10 @@ public class Host
 			}
 			TextMesh label = go.GetComponent<TextMesh>();
 			Collider body = go.GetComponent<Collider>();
-			if (label == null && body == null && go.GetComponent<Renderer>() == null && go.GetComponent<Collider2D>() == null)
+			Renderer look = go.GetComponent<Renderer>();
+			Animator animator = go.GetComponent<Animator>();
+			TrackBarController bar = go.transform.parent == null ? null : go.transform.parent.GetComponent<TrackBarController>();
+			if (label == null && body == null && look == null && go.GetComponent<Collider2D>() == null)
 			{
 				continue;
 			}
@@ -324,13 +341,24 @@ public class Host
 				depth++;
 			}
 			text.Append(' ', 2 * depth + 2).Append(go.name);
+			if (animator != null && animator.playedState != null)
+			{
+				text.Append(" [").Append(animator.playedState).Append(']');
+			}
 			if (label != null)
 			{
 				text.Append(": \"").Append(label.text).Append('"');
 			}
-			if (body != null)
+			if (look != null && look.material != null)
 			{
-				// World objects: where they are, so that a player can steer to them.
+				// The place's material, and the size the height gives the land.
+				Vector3 s = go.transform.localScale;
+				text.Append(string.Format(CultureInfo.InvariantCulture, " material {0} size ({1:0.#}, {2:0.#}, {3:0.#})", look.material.name, s.x, s.y, s.z));
+			}
+			if (body != null || bar != null && bar.ball == go)
+			{
+				// World objects: where they are, so that a player can steer to them; the track
+				// bar's ball: how far down the fall is.
 				Vector3 p = go.transform.position;
 				text.Append(string.Format(CultureInfo.InvariantCulture, " at ({0:0.#}, {1:0.#}, {2:0.#})", p.x, p.y, p.z));
 			}

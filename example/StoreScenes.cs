@@ -149,9 +149,10 @@ public static class StoreScenes
 		dialog.spriteRenderer = SceneKit.Sprite("BuyDialogImage", root, -3, -1).GetComponent<SpriteRenderer>();
 		dialog.sprite1 = SceneKit.Blank;
 		dialog.sprite2 = SceneKit.Blank;
-		dialog.life1 = SceneKit.Sprite("BuyDialogLife1", root, -4, -1);
-		dialog.life2 = SceneKit.Sprite("BuyDialogLife2", root, -4, -1.3f);
-		dialog.life3 = SceneKit.Sprite("BuyDialogLife3", root, -4, -1.6f);
+		// The life icons are off until a helmet's dialog turns them on.
+		dialog.life1 = SceneKit.Sprite("BuyDialogLife1", root, -4, -1, 0, false);
+		dialog.life2 = SceneKit.Sprite("BuyDialogLife2", root, -4, -1.3f, 0, false);
+		dialog.life3 = SceneKit.Sprite("BuyDialogLife3", root, -4, -1.6f, 0, false);
 		return dialog;
 	}
 
@@ -268,7 +269,8 @@ public static class StoreScenes
 		// Closing the bonus dialog here brings back what the replay button hid.
 		bonusDialog.showOnClose = new List<GameObject> { gui, menuButton, replayButton };
 
-		// Won: the place's landing animation, then at its frame 45 the labels and buttons.
+		// Won: the place's landing animation, then at its frame 45 the labels and buttons; the
+		// animation then loops its frames 60 to 120.
 		GameObject won = SceneKit.Obj("WonPanel", null, 0, 0, 0, false);
 		SafeLandingController safe = won.AddComponent<SafeLandingController>();
 		safe.animations = new List<GameObject>();
@@ -276,6 +278,7 @@ public static class StoreScenes
 		{
 			GameObject animation = SceneKit.Sprite("WonAnimation" + (i + 1), won, 0, 2.5f, 0, false);
 			animation.AddComponent<GAFMovieClip>();
+			animation.AddComponent<AnimationLoopScript>();
 			safe.animations.Add(animation);
 		}
 		safe.buttons = buttons;

@@ -69,10 +69,10 @@ public class RunJobTests
 		Host host = Play.Launch();
 		host.Run(Start + "frames 40\ntouch 80 400 30");
 		Assert.Equal(-2.8f, Play.Find("Bunny").transform.position.x, 0.05f);
-		// After the control button the joystick steers: a full drag right, 3.5 a second.
-		host.Run("click ControlButton\nframes 1\ntouch 180 160 30");
+		// After the control button the joystick steers: a full drag down (on its rim), 3.5 a second.
+		host.Run("click ControlButton\nframes 1\ntouch 120 100 30");
 		Assert.NotNull(Play.Find("Joystick"));
-		Assert.InRange(Play.Find("Bunny").transform.position.x, 0.5f, 1f);
+		Assert.InRange(Play.Find("Bunny").transform.position.y, -3.6f, -3.4f);
 	}
 
 	[Fact]

@@ -11,15 +11,6 @@ public class StoreJobTests
 	/// <summary>A run steered to the corner, down to where the parachute button appears.</summary>
 	const string ToParachute = "scene GameScene\nclick 240 400\ntouch 460 20 100\nuntil OpenUpButton";
 
-	/// <summary>Records the states an Animator plays, through the host's animation events.</summary>
-	class StateProbe : MonoBehaviour
-	{
-		public string played;
-		void Default() { played = "Default"; }
-		void Red() { played = "Red"; }
-		void Robocop() { played = "Robocop"; }
-	}
-
 	/// <summary>
 	/// A player at challenge level 1 with conditions 2 and 3 done and 2500 m fallen in earlier
 	/// runs: the next run's fall reaches the 3000 m of condition 1.
@@ -73,15 +64,7 @@ public class StoreJobTests
 		Assert.Equal("0", Play.Text("Carrots"));
 		Assert.NotNull(Play.Find("Skin2Worn"));
 		Assert.Null(Play.Find("Skin1Worn"));
-		Engine.LoadNow("GameScene");
-		GameObject head = Play.Find("Head");
-		StateProbe probe = head.AddComponent<StateProbe>();
-		foreach (string state in new[] { "Default", "Red", "Robocop" })
-		{
-			AnimationEvents.OnState(head, state, 0, state);
-		}
-		host.Run("frames 2");
-		Assert.Equal("Red", probe.played);
+		Assert.Contains("    Head [Red]\n", host.Run("scene GameScene\nscreen"));
 	}
 
 	[Fact]
@@ -100,7 +83,7 @@ public class StoreJobTests
 		Assert.Equal("TutorialScene", Application.loadedLevelName);
 		host.Run("scene StoreScene\n" + play);
 		Assert.NotNull(Play.Find("BonusDialog"));
-		host.Run("click BonusDialogPlay\nuntil GameScene\nframes 1");
+		host.Run("click BonusDialogPlay\nuntil GameScene");
 		Assert.Equal("City", Play.Find("Land").GetComponent<Renderer>().material.name);
 	}
 
@@ -173,11 +156,10 @@ public class StoreJobTests
 	public void Job19_SoundOffIsSavedAndEverySoundFollows()
 	{
 		Host host = Play.Launch();
-		host.Run("click StoreTabBody\nclick SoundButton\nclick StoreTabBody");
+		string output = host.Run("click StoreTabBody\nclick SoundButton\nclick StoreTabBody");
+		Assert.Equal("Scene: StoreScene\nSound: StoreTabBody\n", output);
 		Assert.Equal("Sound: off", Play.Text("SoundLabel"));
 		Assert.Equal(0, PlayerPrefs.GetInt("sound", 1));
-		Assert.Equal(0, Play.Find("SoundButton").GetComponent<AudioSource>().playCount);
-		Assert.Equal(1, Play.Find("StoreTabBody").GetComponent<AudioSource>().playCount);
 		host.Run("scene GameScene\nclick 240 400\nframes 10");
 		Assert.False(Play.Find("Carrot(Clone)").GetComponent<AudioSource>().enabled);
 	}

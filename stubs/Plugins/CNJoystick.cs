@@ -31,7 +31,8 @@ public class CNJoystick : MonoBehaviour
 		Vector3 drag = Drag(touch.position);
 		if (touch.phase == TouchPhase.Began)
 		{
-			tracking = drag.magnitude <= 1f;
+			// The rim is inside, float rounding aside.
+			tracking = drag.magnitude <= 1.0001f;
 		}
 		if (!tracking)
 		{

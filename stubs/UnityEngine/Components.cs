@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (not Unity's code, written from the scripts' calls):
 // Camera (orthographic model), Renderer, SpriteRenderer, Sprite, Material, TextMesh, AudioSource,
-// Animator, TextAsset. Nothing is drawn or heard.
+// Animator, TextAsset. Nothing is drawn; a sound played is printed.
 using System;
 using System.Collections.Generic;
 
@@ -69,14 +69,13 @@ namespace UnityEngine
 		public string text { get; set; } = "";
 	}
 
-	// Play records the play in playCount (nothing is heard); a disabled source or one on an
-	// inactive object does not play, as in Unity.
+	// Play prints "Sound: NAME" (nothing is heard); a disabled source or one on an inactive object
+	// does not play, as in Unity.
 	public class AudioSource : Behaviour
 	{
-		[NonSerialized] public int playCount;
 		public void Play()
 		{
-			if (enabled && gameObject.wasLive) playCount++;
+			if (enabled && gameObject.wasLive) Console.WriteLine("Sound: " + name);
 		}
 	}
 
@@ -85,9 +84,12 @@ namespace UnityEngine
 	{
 		[NonSerialized] readonly Dictionary<string, bool> m_bools = new Dictionary<string, bool>();
 
+		// Host entry: the state last played, as the screen shows it.
+		public string playedState { get; private set; }
+
 		public void Play(string stateName)
 		{
-			if (enabled) Engine.FireAnim(gameObject, 0, stateName);
+			if (enabled) playedState = stateName;
 		}
 
 		public void SetBool(string name, bool value)

@@ -466,7 +466,7 @@ namespace UnityEngine
 
 	internal sealed class AnimEvent
 	{
-		internal readonly int kind;   // 0 state played, 1 bool set true, 2 object enabled
+		internal readonly int kind;   // 1 bool set true, 2 object enabled
 		internal readonly string key, method;
 		internal readonly float delay;
 		internal AnimEvent(int kind, string key, float delay, string method) { this.kind = kind; this.key = key; this.delay = delay; this.method = method; }
@@ -477,7 +477,6 @@ namespace UnityEngine
 	public static class AnimationEvents
 	{
 		static void Add(GameObject go, AnimEvent e) => (go.animEvents ??= new List<AnimEvent>()).Add(e);
-		public static void OnState(GameObject go, string state, float delay, string method) => Add(go, new AnimEvent(0, state, delay, method));
 		public static void OnBool(GameObject go, string boolName, float delay, string method) => Add(go, new AnimEvent(1, boolName, delay, method));
 		public static void OnEnable(GameObject go, float delay, string method) => Add(go, new AnimEvent(2, null, delay, method));
 	}
