@@ -48,7 +48,7 @@ public class MenuScript : MonoBehaviour, ButtonClickHandler {
 	void OnTouchStay(Touch touch){}
 	
 	private void CloseButtonHandler(){
-		if (Input.GetMouseButtonDown(0)){
+		if (Input.GetMouseButtonDown(0) && Input.touchCount == 0){
 			Vector3 wp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			Vector2 touchPos = new Vector2(wp.x, wp.y);
 			if(collider2D == Physics2D.OverlapPoint(touchPos))
