@@ -36,6 +36,7 @@ public class PlayerControll : MonoBehaviour{
 	private bool diedFromObstacle = false;
 	private float shift = 0f;
 	private bool startGame = false;
+	private bool tapped = false;
 	private bool moveCenter = false;
     private CharacterController characterController;
     
@@ -136,13 +137,14 @@ public class PlayerControll : MonoBehaviour{
 		if(startGame == false)
 		{
 			delta = 0f;
-			if (Input.touchCount >=1 && Input.GetTouch(0).phase == TouchPhase.Began || Input.GetMouseButtonDown(0)) 
+			if (tapped || Input.touchCount >=1 && Input.GetTouch(0).phase == TouchPhase.Began || Input.GetMouseButtonDown(0)) 
 			{	
 				tapText.gameObject.SetActive(false);
 				anim.SetBool("start", true);
 				moveCenter = true;
 			}
 		}
+		tapped = false;
 		
 		if(moveCenter)
 		{
@@ -283,6 +285,8 @@ public class PlayerControll : MonoBehaviour{
    
     void Update()
     {
+		// Taps are per frame and a frame may run no FixedUpdate, so the start tap is kept for it.
+		tapped |= Input.touchCount >=1 && Input.GetTouch(0).phase == TouchPhase.Began || Input.GetMouseButtonDown(0);
 		challengeHeight = GameBussinesManager.Instance().GetCurrentHeight() + transform.position.z;
 		
 		if(transform.position.z > -parashootStartH)
@@ -531,6 +535,7 @@ public class PlayerControll : MonoBehaviour{
 			DecreaseDoudge();
 		}else if(other.transform.tag == "magneet_bonus")
 		{
+			magneetTime = 0f;
 			magneet.SetActive(true);
 		}else if(other.transform.tag == "collapse")
 		{
@@ -603,6 +608,7 @@ public class PlayerControll : MonoBehaviour{
                         }
                 break;
             case 2:
+                magneetTime = 0f;
                 magneet.SetActive(true);
                 break;
             case 3:
