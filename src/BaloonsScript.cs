@@ -33,7 +33,7 @@ public class BaloonsScript : MonoBehaviour {
         if (challengeManager.GetCurrentLevel() == 4) {
             allCount++;
             // Progress as a truncated percentage, e.g. 3 of 8 gives 37.
-            int percent = (int) ((float) allCount / (float) GameBussinesManager.Instance().challengesList.challenges[4].first_condition_value * 100);
+            int percent = (int) ((float) allCount / GameBussinesManager.Instance().challengesList.challenges[4].first_condition_value * 100);
             ChallengeManager.Instance().SetPercentChallengeCondition(0, percent);
             PlayerPrefs.SetInt(GameBussinesManager.Instance().challengesList.challenges[4].first_condition, allCount);
             if (allCount >= GameBussinesManager.Instance().challengesList.challenges[4].first_condition_value) {

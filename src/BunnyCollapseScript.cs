@@ -26,7 +26,7 @@ public class BunnyCollapseScript : MonoBehaviour {
 	}
 
    /// <summary>
-   /// Likely called by an animation event; it ends the game by setting health to zero.
+   /// Called by an animation event; it ends the game by setting health to zero.
    /// </summary>
    void Dead() {
       GameController.Instance().SetHealth(0);

@@ -224,7 +224,7 @@ public class GameController
 
             // For example, 3 of 10 golden carrots gives 30. The value goes above 100 once the
             // target is passed.
-            int value = (int)(((float)goldencarrotsForLevel / (float)GameBussinesManager.Instance().challengesList.challenges[5].first_condition_value) * 100);
+            int value = (int)(((float)goldencarrotsForLevel / GameBussinesManager.Instance().challengesList.challenges[5].first_condition_value) * 100);
             ChallengeManager.Instance().SetPercentChallengeCondition(0, value);
 
             if (goldencarrotsForLevel >= GameBussinesManager.Instance().challengesList.challenges[5].first_condition_value)

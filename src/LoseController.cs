@@ -42,7 +42,7 @@ public class LoseController : MonoBehaviour {
 		// totalPoints is added to, not assigned, so any earlier value is kept. Example: 12
 		// carrots, 3 golden, 2 lives adds 12 + 30 + 200 = 242.
 		GameController.Instance().totalPoints += GameController.Instance().currentCarrotCount;
-		GameController.Instance().totalPoints += GameController.Instance().currentGoldenCarrotCount* 10 ;
+		GameController.Instance().totalPoints += GameController.Instance().currentGoldenCarrotCount* SafeLandingController.GOLDEN_CARROT_FACTOR ;
 		GameController.Instance().totalPoints += GameController.Instance().GetHealth()*SafeLandingController.HEALTH_FACTOR ;
 		totalResult.text = GameController.Instance().totalPoints.ToString();
 		showHealth ();

@@ -320,9 +320,7 @@ public class ObjectGenerator : MonoBehaviour {
     private void generateThirdPlaceGameObjects() {
         if (transform.position.z <= height * 0.9f) {
             if (transform.position.z >= startCarrot - 60f) {
-                if (transform.position.z >= startCarrot - 60f) {
-                    GenerateGroup2();
-                }
+                GenerateGroup2();
             }
         } else if (transform.position.z <= height * 0.75f) {
             if (transform.position.z >= startCarrot - 60f) {

@@ -5,7 +5,7 @@ public class ParashootController : MonoBehaviour {
    public GameObject tutor;
 
    /// <summary>
-   /// Probably called by a parachute animation event; it marks a safe landing before leaving the
+   /// Called by the parachute's animation event; it marks a safe landing before leaving the
    /// scene.
    /// </summary>
    void isParachute() {

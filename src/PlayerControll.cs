@@ -171,7 +171,7 @@ public class PlayerControll : MonoBehaviour{
             }
             
             
-            characterController.Move(Vector3.forward * delta * (float)count);
+            characterController.Move(Vector3.forward * delta * count);
 			
 			
 			
@@ -214,7 +214,7 @@ public class PlayerControll : MonoBehaviour{
                 joystick.gameObject.SetActive(true);
             }
             
-            characterController.Move(Vector3.up * totalMove.y * Time.deltaTime * speed +  Vector3.right * totalMove.x * Time.deltaTime * speed + Vector3.forward * delta * (float)count);
+            characterController.Move(Vector3.up * totalMove.y * Time.deltaTime * speed +  Vector3.right * totalMove.x * Time.deltaTime * speed + Vector3.forward * delta * count);
 			
         }
        
@@ -229,7 +229,7 @@ public class PlayerControll : MonoBehaviour{
         }
         else if(diedFromObstacle == false && diedFromFall == true)
         {
-             characterController.Move(Vector3.forward * delta * (float)count);
+             characterController.Move(Vector3.forward * delta * count);
         }else if(diedFromObstacle == true && diedFromFall == false)
         {
             shift = shift + 0.4f;
@@ -237,10 +237,7 @@ public class PlayerControll : MonoBehaviour{
         }
 		
 		
-		int heigth1;
-		heigth1 = (int)(-1 * transform.position.z);
-		
-		heigth.text = heigth1.ToString();
+		heigth.text = ((int)(-1 * transform.position.z)).ToString();
 		
 		if(anim.GetBool("isAnvil") == false)
 		{
@@ -484,8 +481,7 @@ public class PlayerControll : MonoBehaviour{
 	IEnumerator Wait()
 	{
         yield return new WaitForSeconds(0.01f);
-		int txt = GameController.Instance().getPoints();
-        label.text = txt.ToString();
+        label.text = GameController.Instance().getPoints().ToString();
 	}
 	
 	
@@ -504,8 +500,7 @@ public class PlayerControll : MonoBehaviour{
 				PlayerPrefs.SetInt("goldencarrotscount", PlayerPrefs.GetInt("goldencarrotscount", 0) + 1);
 			}
 			
-			int txt = GameController.Instance().getPoints();
-            label.text = txt.ToString();
+            label.text = GameController.Instance().getPoints().ToString();
 		}
 		else if(other.transform.tag == "nya")
 		{
@@ -652,8 +647,8 @@ public class PlayerControll : MonoBehaviour{
 			{
 			dodgeCount = dodgeCount - 1;
 			PlayerPrefs.SetInt("dodgeCount", dodgeCount);
-			int resultHeight = (int)(((float)dodgeCount / (float)GameBussinesManager.Instance().challengesList.challenges[1].second_condition_value) * 100f);
-            ChallengeManager.Instance().SetPercentChallengeCondition(1, resultHeight);
+			int percent = (int)(((float)dodgeCount / GameBussinesManager.Instance().challengesList.challenges[1].second_condition_value) * 100f);
+            ChallengeManager.Instance().SetPercentChallengeCondition(1, percent);
 			
 			if(dodgeCount >= GameBussinesManager.Instance().challengesList.challenges[1].second_condition_value)
 			{
@@ -670,8 +665,8 @@ public class PlayerControll : MonoBehaviour{
 		{
 			dodgeCount = dodgeCount + 1;
 			PlayerPrefs.SetInt("dodgeCount", dodgeCount);
-			int resultHeight = (int)(((float)dodgeCount / (float)GameBussinesManager.Instance().challengesList.challenges[1].second_condition_value) * 100f);
-            ChallengeManager.Instance().SetPercentChallengeCondition(1, resultHeight);
+			int percent = (int)(((float)dodgeCount / GameBussinesManager.Instance().challengesList.challenges[1].second_condition_value) * 100f);
+            ChallengeManager.Instance().SetPercentChallengeCondition(1, percent);
 			
 			if(dodgeCount >= GameBussinesManager.Instance().challengesList.challenges[1].second_condition_value)
 			{

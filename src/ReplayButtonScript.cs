@@ -17,7 +17,7 @@ public class ReplayButtonScript : MonoBehaviour, ButtonClickHandler {
 	void Update () {
 		// Taps are read through the mouse-button API here, not through touches.
 		if(Input.GetMouseButtonDown(0)){
-			if(collider2D == Physics2D.OverlapPoint((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition)))
+			if(collider2D == Physics2D.OverlapPoint(Camera.main.ScreenToWorldPoint(Input.mousePosition)))
 				StartCoroutine(Click());
 		}
 	}

@@ -60,7 +60,7 @@ public class SafeLandingController : MonoBehaviour {
 		carrotResult.text = GameController.Instance().currentCarrotCount.ToString();
 		// With 12 carrots, 3 golden and 2 lives the total grows by 150 + 12 + 30 + 200 = 392.
 		GameController.Instance().totalPoints += GameController.Instance().currentCarrotCount;
-		GameController.Instance().totalPoints += GameController.Instance().currentGoldenCarrotCount* 10 ;
+		GameController.Instance().totalPoints += GameController.Instance().currentGoldenCarrotCount* GOLDEN_CARROT_FACTOR ;
 		GameController.Instance().totalPoints += GameController.Instance().GetHealth()*HEALTH_FACTOR ;
 		Debug.Log (GameController.Instance().GetHealth());
 		totalResult.text = GameController.Instance().totalPoints.ToString();
@@ -75,7 +75,7 @@ public class SafeLandingController : MonoBehaviour {
 			PlayerPrefs.SetInt("challenge_1_condition_11" , safeLandingCount);
 			// Float division keeps the fraction: 3 of 5 landings gives 60. Past the target the
 			// value goes above 100.
-			int perscentValue = (int) (((float) safeLandingCount/(float)GameBussinesManager.Instance ().challengesList.challenges[0].second_condition_value)*100);
+			int perscentValue = (int) (((float) safeLandingCount/GameBussinesManager.Instance ().challengesList.challenges[0].second_condition_value)*100);
 			ChallengeManager.Instance().SetPercentChallengeCondition (1,perscentValue);
 			// Completion is set on every landing once the target is reached, not only the first.
 			if (safeLandingCount >= GameBussinesManager.Instance ().challengesList.challenges[0].second_condition_value){

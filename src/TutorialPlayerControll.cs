@@ -1,10 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds no fields or behaviour; the explicit constructor does nothing.
+/// Holds no fields or behaviour.
 /// </summary>
 public class TutorialPlayerControll : MonoBehaviour
 {
-public TutorialPlayerControll() {
-}
 }
