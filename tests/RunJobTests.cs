@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test per job of a run (design.md, jobs 1 to 10): the example's scenes driven by a player's
-/// taps and fingers, checked on what the player sees or what is saved.
+/// One test per job of a run: the example's scenes driven by a player's taps and fingers,
+/// checked on what the player sees or what is saved.
 /// </summary>
 public class RunJobTests
 {
@@ -43,7 +43,7 @@ public class RunJobTests
 	}
 
 	[Fact]
-	public void Job1_TapStartsTheFallFromThePlacesHeight()
+	public void TapStartsTheFallFromThePlacesHeight()
 	{
 		Host host = Play.Launch();
 		PlayerPrefs.SetInt("key_body", 1);
@@ -64,7 +64,7 @@ public class RunJobTests
 	}
 
 	[Fact]
-	public void Job2_FingerAndJoystickSteer()
+	public void FingerAndJoystickSteer()
 	{
 		Host host = Play.Launch();
 		host.Run(Start + "frames 40\ntouch 80 400 30");
@@ -76,7 +76,7 @@ public class RunJobTests
 	}
 
 	[Fact]
-	public void Job3_CarrotsInARowRaiseTheMultiplierAMissResetsIt()
+	public void CarrotsInARowRaiseTheMultiplierAMissResetsIt()
 	{
 		Host host = Play.Launch();
 		PlayerPrefs.SetInt("key_head", 1);
@@ -92,7 +92,7 @@ public class RunJobTests
 	}
 
 	[Fact]
-	public void Job4_GoldenCarrotsCountTenPointsAMissedOneCostsAStar()
+	public void GoldenCarrotsCountTenPointsAMissedOneCostsAStar()
 	{
 		Host host = Play.Launch();
 		host.Run(Start + "frames 40");
@@ -107,7 +107,7 @@ public class RunJobTests
 	}
 
 	[Fact]
-	public void Job5_ADuckTakesTheLastLifeAndTheRunIsLost()
+	public void ADuckTakesTheLastLifeAndTheRunIsLost()
 	{
 		Host host = Play.Launch();
 		host.Run(Start + "frames 40");
@@ -120,7 +120,7 @@ public class RunJobTests
 	}
 
 	[Fact]
-	public void Job6_TheMagnetChosenInTheBonusDialogIsPickedUp()
+	public void TheMagnetChosenInTheBonusDialogIsPickedUp()
 	{
 		Host host = Play.Launch();
 		PlayerPrefs.SetInt("tutor", 1);
@@ -134,7 +134,7 @@ public class RunJobTests
 	}
 
 	[Fact]
-	public void Job7_TheParachuteOpenedInTimeLandsSafely()
+	public void TheParachuteOpenedInTimeLandsSafely()
 	{
 		Host host = Play.Launch();
 		host.Run(Start + "touch 460 20 100\nuntil OpenUpButton");
@@ -146,7 +146,7 @@ public class RunJobTests
 	}
 
 	[Fact]
-	public void Job8_PauseHoldsTheFallAndReplayRestarts()
+	public void PauseHoldsTheFallAndReplayRestarts()
 	{
 		Host host = Play.Launch();
 		host.Run(Start + "frames 60\nclick PauseButton\nframes 1");
@@ -164,7 +164,7 @@ public class RunJobTests
 	}
 
 	[Fact]
-	public void Job9_ResultsArePaidAndSavedAndEveryThirdShowsAnAd()
+	public void ResultsArePaidAndSavedAndEveryThirdShowsAnAd()
 	{
 		Host host = Play.Launch();
 		PlayerPrefs.SetInt("key_head", 1);
@@ -185,7 +185,7 @@ public class RunJobTests
 	}
 
 	[Fact]
-	public void Job10_LevelUpFirstThenReplayAndMenu()
+	public void LevelUpFirstThenReplayAndMenu()
 	{
 		Host host = Play.Launch();
 		// Challenge level 0: conditions 0 and 2 done, two safe landings of three.

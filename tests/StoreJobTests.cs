@@ -2,9 +2,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test for each of design.md's jobs 11 to 19: challenges, the store (item levels, skins,
-/// places, conversion), videos, the rate dialog, the tutorial and sound, played through the
-/// example's scenes.
+/// One test for each of the other jobs: challenges, the store (item levels, skins, places,
+/// conversion), videos, the rate dialog, the tutorial and sound, played through the example's
+/// scenes.
 /// </summary>
 public class StoreJobTests
 {
@@ -26,7 +26,7 @@ public class StoreJobTests
 	}
 
 	[Fact]
-	public void Job11_ConditionDoneInRunShowsBannerSavesItAndLevelsUp()
+	public void ConditionDoneInRunShowsBannerSavesItAndLevelsUp()
 	{
 		Host host = NearLevelUp();
 		host.Run(ToParachute);
@@ -37,7 +37,7 @@ public class StoreJobTests
 	}
 
 	[Fact]
-	public void Job12_BuyNextShirtLevelThenNotEnoughCarrots()
+	public void BuyNextShirtLevelThenNotEnoughCarrots()
 	{
 		Host host = Play.Launch();
 		PlayerPrefs.SetInt("carrots", 1000);
@@ -54,7 +54,7 @@ public class StoreJobTests
 	}
 
 	[Fact]
-	public void Job13_BoughtSkinIsWornAndItsAnimationPlaysInRun()
+	public void BoughtSkinIsWornAndItsAnimationPlaysInRun()
 	{
 		Host host = Play.Launch();
 		PlayerPrefs.SetInt("carrots", 300);
@@ -68,7 +68,7 @@ public class StoreJobTests
 	}
 
 	[Fact]
-	public void Job14_BuyPlaceThenTutorialThenBonusDialogThenRunThere()
+	public void BuyPlaceThenTutorialThenBonusDialogThenRunThere()
 	{
 		Host host = Play.Launch();
 		PlayerPrefs.SetInt("stars", 10);
@@ -88,7 +88,7 @@ public class StoreJobTests
 	}
 
 	[Fact]
-	public void Job15_ConvertStarsToCarrots()
+	public void ConvertStarsToCarrots()
 	{
 		Host host = Play.Launch();
 		PlayerPrefs.SetInt("stars", 25);
@@ -102,7 +102,7 @@ public class StoreJobTests
 	}
 
 	[Fact]
-	public void Job16_VideoBetweenLevelsVideoForStarsQuestionVideo()
+	public void VideoBetweenLevelsVideoForStarsQuestionVideo()
 	{
 		Host host = NearLevelUp();
 		PlayerPrefsX.SetBool("tutor", true);
@@ -116,7 +116,7 @@ public class StoreJobTests
 	}
 
 	[Fact]
-	public void Job17_RateOpensStorePageCancelQuits()
+	public void RateOpensStorePageCancelQuits()
 	{
 		Host host = Play.Launch();
 		string output = host.Run("click RateButton");
@@ -129,7 +129,7 @@ public class StoreJobTests
 	}
 
 	[Fact]
-	public void Job18_TutorialStagesPauseParachuteEndsItTapBanksCarrots()
+	public void TutorialStagesPauseParachuteEndsItTapBanksCarrots()
 	{
 		Host host = Play.Launch();
 		host.Run("scene TutorialScene\nclick 240 400");
@@ -153,7 +153,7 @@ public class StoreJobTests
 	}
 
 	[Fact]
-	public void Job19_SoundOffIsSavedAndEverySoundFollows()
+	public void SoundOffIsSavedAndEverySoundFollows()
 	{
 		Host host = Play.Launch();
 		string output = host.Run("click StoreTabBody\nclick SoundButton\nclick StoreTabBody");
