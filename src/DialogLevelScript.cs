@@ -72,11 +72,11 @@ public class DialogLevelScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Activates the first l obstacles. l must not exceed obstacles.Count.
+	/// Activates the first count obstacles. count must not exceed obstacles.Count.
 	/// </summary>
-	void ShowObstacles(int l)
+	void ShowObstacles(int count)
 	{
-		for (int i = 0; i < l; i++) {
+		for (int i = 0; i < count; i++) {
 			obstacles[i].SetActive(true);
 		}
 	}

@@ -15,7 +15,7 @@ public class PlayerControll : MonoBehaviour{
 	public GameObject openUpButton;
 	public GameObject challengeAnimation;
     public CameraShake shake;
-	private float delta = 0.4f;
+	private float delta = DEF_SPEED;
 	private Animator anim;
 	public Animator animationHead;
 	public Animator animationBag;
